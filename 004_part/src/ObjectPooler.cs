@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UniRx;
+
+public class ObjectPooler : MonoBehaviour
+{
+    public static ObjectPooler SharedInstance;
+    public List<ObjectPoolItem> itemsToPool;
+    public List<List<GameObject>> pooledObjectsList = new List<List<GameObject>>();
+    public List<GameObject> pooledObjects = new List<GameObject>();
+    /// <summary>
+    /// Returns the first pooled object that is inactive in the hierarchy, or null when all of them
+    /// are active. This method never instantiates anything.
+    /// </summary>
+    public GameObject GetPooledObject(int index) 
+    {
+        for (var i = 0; i < pooledObjects.Count; i++)
+        {
+            if (pooledObjects[i].activeInHierarchy == false) 
+            {
+                return pooledObjects[i];
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Collects every inactive pooled object. An empty list means every pooled object is active.
+    /// </summary>
+    public List<GameObject> GetAllPooledObjects(int index) 
+    {
+        var list = new List<GameObject>();
+        for (int i = 0; i < pooledObjects.Count; i++)
+        {
+            if (pooledObjects[i].activeInHierarchy == false) 
+            {
+                list.Add(pooledObjects[i]);
+            }
+        }
+        return list;
+    }
+
+    /// <summary>
+    /// Registers GO and creates amt deactivated copies of it in the shared list. Returns the new
+    /// list size: 3 existing objects plus the default 3 gives 6.
+    /// </summary>
+    public int AddObject(GameObject GO, int amt = 3, bool exp = true) {
+        itemsToPool.Add(new ObjectPoolItem(){amountToPool = amt, objectToPool = GO, shouldExpand = exp});
+        for (int i = 0; i < amt; i++)
+        {
+            GameObject gameObject = (GameObject)Instantiate(GO);
+            pooledObjects.Add(gameObject);
+            // The copy is deactivated so that GetPooledObject sees it as free.
+            gameObject.SetActive(false);
+        }
+        return pooledObjects.Count;
+    }
+
+}
