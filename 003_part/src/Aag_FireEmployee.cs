@@ -18,7 +18,7 @@ public class Aag_FireEmployee : Sequence
     {
         // The sound plays four seconds after the call, not immediately.
         yield return new WaitForSeconds(4);
-        AudioManager.instance.PlaySound(clip);
+        AudioManager.Instance.PlaySound(clip);
     }
 
 

@@ -13,7 +13,7 @@ public class Coin : MonoBehaviour, IBackgroundActivity
     {
         // Upward impulse of 10; gravity brings the coin back down. The choice index is ignored.
         rb.AddForce(new Vector2(0, 10), ForceMode2D.Impulse);
-        AudioManager.instance.PlaySound(clip);
+        AudioManager.Instance.PlaySound(clip);
     }
 
  

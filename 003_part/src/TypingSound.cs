@@ -45,7 +45,7 @@ public class TypingSound : MonoBehaviour
         // Skips playback when the picked clip slot is unassigned.
         if(currentClip != null)
         {
-            AudioManager.instance.PlaySound(currentClip);
+            AudioManager.Instance.PlaySound(currentClip);
         }
     }
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using TMPro;
 using UnityEngine.SceneManagement;
 
-public class Player : MonoBehaviour
+public partial class Player : MonoBehaviour
 
 {
     //el rb, sprites y stats de forma que se puedan modificar en vez de poner el grafico
