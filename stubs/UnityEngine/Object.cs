@@ -429,7 +429,7 @@ namespace UnityEngine
                 if (t == typeof(MonoBehaviour)) break;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly) continue;
+                    if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsInitOnly) continue;
                     if (script && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     object value = f.GetValue(from);
                     if (script && !Serialized(f.FieldType)) continue;
@@ -444,7 +444,7 @@ namespace UnityEngine
             if (typeof(Object).IsAssignableFrom(type)) return true;
             if (type.IsArray) return Serialized(type.GetElementType());
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Serialized(type.GetGenericArguments()[0]);
-            return type.IsSerializable && !typeof(Delegate).IsAssignableFrom(type);
+            return (type.Attributes & TypeAttributes.Serializable) != 0 && !typeof(Delegate).IsAssignableFrom(type);
         }
 
         private static object CopyValue(object value, Dictionary<Object, Object> map)
@@ -465,7 +465,7 @@ namespace UnityEngine
                 foreach (object item in list) copy.Add(CopyValue(item, map));
                 return copy;
             }
-            if (type.IsSerializable)
+            if ((type.Attributes & TypeAttributes.Serializable) != 0)
             {
                 object copy = RuntimeHelpers.GetUninitializedObject(type);
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
