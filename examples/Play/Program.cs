@@ -10,6 +10,7 @@ public static class Program
     {
         { "prison", PrisonScene.Play },
         { "candy", CandyScene.Play },
+        { "nails", NailsScene.Play },
     };
 
     public static int Main(string[] args)
