@@ -11,6 +11,7 @@ public static class Program
         { "prison", PrisonScene.Play },
         { "candy", CandyScene.Play },
         { "nails", NailsScene.Play },
+        { "office", OfficeScene.Play },
     };
 
     public static int Main(string[] args)
