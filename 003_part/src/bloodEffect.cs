@@ -5,7 +5,7 @@ public class bloodEffect : MonoBehaviour
     [SerializeField]
     private Animator ani;
 
-    private void Wake()
+    private void Awake()
     {
         ani.Play("blood");
     }

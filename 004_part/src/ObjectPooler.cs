@@ -8,6 +8,15 @@ public class ObjectPooler : MonoBehaviour
     public List<ObjectPoolItem> itemsToPool;
     public List<List<GameObject>> pooledObjectsList = new List<List<GameObject>>();
     public List<GameObject> pooledObjects = new List<GameObject>();
+
+    private void Awake()
+    {
+        SharedInstance = this;
+        List<ObjectPoolItem> items = itemsToPool;
+        itemsToPool = new List<ObjectPoolItem>();
+        foreach (ObjectPoolItem item in items) AddObject(item.objectToPool, item.amountToPool, item.shouldExpand);
+    }
+
     /// <summary>
     /// Returns the first pooled object that is inactive in the hierarchy, or null when all of them
     /// are active. This method never instantiates anything.
