@@ -50,9 +50,10 @@ namespace UnityEngine
             public float repeat;
         }
 
-        /// <summary>Forgets every scene, object and setting, for a fresh start.</summary>
+        /// <summary>Forgets every scene, object (destroyed, so references kept to it test null) and setting, for a fresh start.</summary>
         public static void Reset()
         {
+            foreach (GameObject go in objects.ToArray()) Kill(go);
             objects.Clear(); scenes.Clear(); routines.Clear(); invokes.Clear(); doomed.Clear(); tickers.Clear();
             resources.Clear(); log.Clear(); errors.Clear(); held.Clear(); heldLastFrame.Clear(); heldThisFrame.Clear();
             Array.Clear(layers, 0, layers.Length);
