@@ -1,5 +1,7 @@
 // The prison game's scene, laid out as its scene file would be, and a scripted play through it.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
@@ -105,6 +107,33 @@ public static class PrisonScene
             ("p_name", Text("Name", game)), ("p_age", Text("Age", game)), ("p_sex", Text("Sex", game)),
             ("p_occup", Text("Occupation", game)), ("p_crime", Text("Crime", game)),
             ("textbox1", Text("Textbox 1", game)), ("textbox2", textbox2));
+
+        // The pistol with its bullet icons, the blood-effect pool (its prefab inactive, as a pooled
+        // prefab is), the dialogue manager and the game page's buttons.
+        manager m = managerObject.GetComponent<manager>();
+        GameObject gun = Obj("Pistol", game);
+        Image[] bullets = new Image[7];
+        for (int i = 0; i < bullets.Length; i++) bullets[i] = Add<Image>(Obj("Bullet " + i, gun));
+        pistol pistolScript = Add<pistol>(gun, ("bulletLeft", 7), ("bullets", bullets), ("animator", Add<Animator>(gun)));
+        GameObject blood = Obj("Blood Effect", null, false);
+        Add<bloodEffect>(blood, ("ani", Add<Animator>(blood)));
+        Add<ObjectPooler>(Obj("Object Pooler"), ("itemsToPool", new List<ObjectPoolItem>
+            { new ObjectPoolItem { objectToPool = Host.Prefab(blood), amountToPool = 3, shouldExpand = true } }));
+        DialogueManager dialogue = Add<DialogueManager>(Obj("Dialogue Manager"));
+        Button("Right", game, m.SwitchPrisonerRight);
+        Button("Left", game, m.SwitchPrisonerLeft);
+        for (int i = 0; i <= 10; i++)
+        {
+            int topic = i;
+            Button("Talk " + i, game, () => { if (m.TalkToCurrentPrisoner()) m.currentPrisoner.Speak(topic); });
+        }
+        Button("Ask", game, dialogue.PlayerAsk);
+        for (int i = 0; i <= 8; i++)
+        {
+            int gift = i;
+            Button("Gift " + i, game, () => m.GiftCurrentPrisoner(gift));
+        }
+        Button("Shoot", gun, pistolScript.Shoot);
     }
 
     /// <summary>From the front page through the intro and the boss briefing to day 2.</summary>
@@ -128,15 +157,127 @@ public static class PrisonScene
         }
     }
 
-    public static void Play()
+    /// <summary>Day 2: switching round both ends, talk, ask, gifts and shots until the turns run out.</summary>
+    public static readonly (string button, int times)[] Day2 =
+    {
+        ("Right", 1), ("Left", 1), ("Left", 1), ("Right", 1), ("Right", 1), ("Ask", 1), ("Talk 1", 1), ("Gift 0", 1),
+        ("Gift 5", 1), ("Shoot", 1), ("Right", 1), ("Shoot", 1), ("Right", 1), ("Gift 7", 1), ("Shoot", 1),
+        ("Right", 3), ("Gift 4", 1), ("Shoot", 1), ("Right", 1), ("Gift 0", 1), ("Shoot", 1), ("Boss Next", 1),
+    };
+
+    /// <summary>Day 3: Marty's death makes Hannibal laugh; the magazine runs empty; the last death ends the game.</summary>
+    public static readonly (string button, int times)[] Day3 =
+    {
+        ("Left", 2), ("Shoot", 1), ("Right", 1), ("Shoot", 1), ("Right", 1), ("Gift 3", 1), ("Shoot", 1),
+        ("Right", 4), ("Gift 1", 1), ("Shoot", 1), ("Shoot", 1), ("Right", 1), ("Gift 8", 1), ("Shoot", 1),
+    };
+
+    /// <summary>Five executions of prisoners who did not laugh.</summary>
+    public static readonly (string button, int times)[] Horror =
+    {
+        ("Shoot", 1), ("Right", 1), ("Shoot", 1), ("Right", 1), ("Shoot", 1), ("Right", 1), ("Shoot", 1), ("Right", 1), ("Shoot", 1),
+    };
+
+    public static void Run((string button, int times)[] steps, Action<string> say)
+    {
+        foreach (var (button, times) in steps) say(Step(button, times));
+    }
+
+    /// <summary>Talks until the day ends, then clicks the briefing on to the next day, for the given days.</summary>
+    public static void SpendDays(int days, Action<string> say)
+    {
+        for (int day = 0; day < days; day++)
+        {
+            Step("Talk 0", int.Parse(Find("Round")) + 1);
+            say(Step("Boss Next"));
+        }
+    }
+
+    /// <summary>
+    /// Waits out the last step's sounds, then clicks a button (times over), each time letting the typed
+    /// line finish and then ending the blood clip (its event switches the effect off). Returns what
+    /// the step changed.
+    /// </summary>
+    public static string Step(string button, int times = 1)
+    {
+        Host.Seconds(2f);
+        List<string> before = State(), after = null;
+        for (int i = 0; i < times; i++)
+        {
+            Click(button);
+            Typed(Get<TMP_Text>(manager.Instance, "textbox2"));
+            after = State();
+            foreach (GameObject blood in ObjectPooler.SharedInstance.pooledObjects)
+                if (blood.activeSelf) blood.GetComponent<bloodEffect>().Dead();
+        }
+        return button + (times > 1 ? " x" + times : "") + ": " + string.Join(", ", after.Where((line, i) => line != before[i] && line != ""));
+    }
+
+    /// <summary>What the pages show and the scripts hold, one labelled line each ("" for nothing).</summary>
+    public static List<string> State()
+    {
+        manager m = manager.Instance;
+        SoundManager sound = SoundManager.Instance;
+        pistol gun = Get<GameObject>(m, "gamePage").GetComponentInChildren<pistol>(true);
+        string says = Get<TMP_Text>(m, "textbox2").text;
+        List<string> s = new List<string>
+        {
+            "page " + (Get<GameObject>(m, "gamePage").activeSelf ? "game" : Get<Boss>(m, "bossPage").gameObject.activeSelf ? "boss"
+                : Get<GameObject>(m, "endPage").activeSelf ? "end" : Get<GameObject>(m, "HorrorPage").activeSelf ? "horror" : "-"),
+            "date " + Get<TMP_Text>(m, "date").text, "turns " + Get<TMP_Text>(m, "round").text, "profile " + Profile(),
+            "says '" + (says.Length > 40 ? says.Substring(0, 40) + "..." : says) + "'",
+            "sanity " + Get<int>(m, "sanity") + " (bar " + m.sanityBar.fillAmount + ")",
+            "bullets " + Get<Image[]>(gun, "bullets").Count(b => b.gameObject.activeSelf), "pistol " + Get<Animator>(gun, "animator").stateName,
+        };
+        foreach (prisoner p in Get<prisoner[]>(m, "prisoners"))
+        {
+            s.Add("face " + Get<SpriteRenderer>(p, "face").sprite?.name);
+            s.Add(p.laugh ? p.p_name + " laughs" : "");
+            s.Add(p.dead ? p.p_name + " dead" : "");
+        }
+        foreach (string source in new[] { "audioSource", "horrorSource" })
+        {
+            AudioSource a = Get<AudioSource>(sound, source);
+            s.Add(a.isPlaying ? "sound " + a.clip.name : "");
+        }
+        s.Add("music " + (Get<AudioSource>(sound, "bgm").isPlaying ? "on" : "off"));
+        foreach (GameObject blood in ObjectPooler.SharedInstance.pooledObjects)
+            s.Add(blood.activeSelf ? "blood effect " + blood.GetComponent<Animator>().stateName : "");
+        return s;
+    }
+
+    private static void Load()
     {
         Host.Reset();
         Register();
         Host.Load("prison");
+    }
+
+    public static void Play()
+    {
+        Load();
         OpenToDay2(Console.WriteLine);
         Console.WriteLine("date " + Find("Date") + ", turns " + Find("Round"));
-        Console.WriteLine("profile: " + Find("Name") + ", " + Find("Age") + ", " + Find("Sex") + ", " + Find("Occupation") + ", " + Find("Crime"));
+        Console.WriteLine("profile: " + Profile());
+        Run(Day2, Console.WriteLine);
+        Run(Day3, Console.WriteLine);
+
+        Console.WriteLine("-- again from day 2: executions of prisoners who did not laugh");
+        Load();
+        OpenToDay2(_ => { });
+        Run(Horror, Console.WriteLine);
+
+        Console.WriteLine("-- again from day 2: days spent talking");
+        Load();
+        OpenToDay2(_ => { });
+        SpendDays(6, Console.WriteLine);
     }
 
     public static string Find(string textName) { return GameObject.Find(textName).GetComponent<TMP_Text>().text; }
+
+    public static string Profile()
+    {
+        manager m = manager.Instance;
+        return string.Join(", ", new[] { "p_name", "p_age", "p_sex", "p_occup", "p_crime" }.Select(f => Get<TMP_Text>(m, f).text));
+    }
 }
