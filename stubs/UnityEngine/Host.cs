@@ -50,7 +50,7 @@ namespace UnityEngine
             public float repeat;
         }
 
-        /// <summary>Forgets every scene, object and setting, for a fresh start.</summary>
+        /// <summary>Forgets every scene, object (destroyed, so references kept to it test null) and setting, for a fresh start.</summary>
         public static void Reset()
         {
             foreach (GameObject go in objects.ToArray()) Kill(go);
