@@ -53,6 +53,8 @@ namespace UnityEngine
         /// <summary>Forgets every scene, object and setting, for a fresh start.</summary>
         public static void Reset()
         {
+            // The last run's objects are destroyed, so references kept across runs (a singleton's) test null.
+            foreach (GameObject go in objects.ToArray()) Kill(go);
             objects.Clear(); scenes.Clear(); routines.Clear(); invokes.Clear(); doomed.Clear(); tickers.Clear();
             resources.Clear(); log.Clear(); errors.Clear(); held.Clear(); heldLastFrame.Clear(); heldThisFrame.Clear();
             Array.Clear(layers, 0, layers.Length);
