@@ -139,8 +139,10 @@ namespace UnityEngine
 
         public bool isPlaying { get { return playing && !paused; } }
 
+        /// <summary>Starts the clip from its beginning, also when it is playing; a paused one resumes.</summary>
         public void Play()
         {
+            if (!paused) time = 0f;
             playing = clip != null;
             paused = false;
         }
