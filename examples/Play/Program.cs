@@ -12,6 +12,7 @@ public static class Program
         { "candy", CandyScene.Play },
         { "nails", NailsScene.Play },
         { "office", OfficeScene.Play },
+        { "bubbles", BubblesScene.Play },
     };
 
     public static int Main(string[] args)

@@ -139,8 +139,10 @@ namespace UnityEngine
 
         public bool isPlaying { get { return playing && !paused; } }
 
+        /// <summary>A playing clip starts again from its beginning; a paused one resumes.</summary>
         public void Play()
         {
+            if (isPlaying) time = 0f;
             playing = clip != null;
             paused = false;
         }
