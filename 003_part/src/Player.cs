@@ -42,8 +42,9 @@ public partial class Player : MonoBehaviour
 
     private void Update()
     {
-        // Returns before reading input, so a dead or frozen player gets no movement or animation
-        // updates.
+        Changing();
+        // Returns before reading movement input, so a dead or frozen player gets no movement or
+        // animation updates.
         if (!inputEnabled || !characterController2D.alive)
         {
             return;

@@ -32,9 +32,9 @@ public partial class Player : MonoBehaviour
             serZombie();
         }
 
-        // Runs after the block above in the same frame, so if that enabled this object's Zombie
-        // the same key press also reaches serHumano.
-        if (Input.GetKeyDown(KeyCode.LeftShift) && this.gameObject.GetComponent<Zombie>().enabled == true)
+        // Only when the block above did not run, so the press that turned the player zombie does
+        // not also reach serHumano.
+        else if (Input.GetKeyDown(KeyCode.LeftShift) && this.gameObject.GetComponent<Zombie>().enabled == true)
         {
             serHumano();
         }
