@@ -19,7 +19,9 @@ public static class ZombieScene
         Host.SetLayer(8, "Suelo");
         Host.SetLayer(9, "Player");
 
-        // The player comes first: Player.Changing enables the first Zombie in the scene, its own.
+        // The player comes first: Player.Changing enables the first Zombie in the scene, its own. The
+        // merged Player also reads a CharacterController2D, whose collision check reads the body of
+        // what it touches: the ground has static bodies.
         GameObject player = Obj("Player", new Vector2(6f, 3.5f));
         player.tag = "Player";
         player.layer = LayerMask.NameToLayer("Player");
@@ -30,20 +32,21 @@ public static class ZombieScene
         Add<CharacterController2D>(player, ("killedBy", new List<CharacterController2D.ObjectTags>()), ("maxMoveSpeed", 2f));
         Add<Zombie>(player).enabled = false;
         GameObject detector = Obj("Detector", player);
+        // The detector reaches 2.5 to each side: a zombie that stopped short of the player is inside.
         Add<BoxCollider2D>(detector, ("isTrigger", true), ("size", new Vector2(5f, 1f)));
         Add<Detector>(detector, ("tagging", "Zombie"));
         GameObject groundCheck = Obj("GroundCheck", new Vector2(6f, 3f), player);
         Add<BoxCollider2D>(groundCheck, ("isTrigger", true), ("size", new Vector2(0.8f, 0.2f)));
         Add<GroundCheck>(groundCheck, ("platformLayerMask", (LayerMask)LayerMask.GetMask("Suelo")));
 
-        // A zombie patrols the floor below, between the ledge on the left and the cliff on the right.
+        // A zombie patrols the floor below, between the ledge on the left and the cliff on the right,
+        // which hides the player on top; its wall and floor points are ahead of it.
         GameObject enemy = Obj("Zombie", new Vector2(0f, 0.5f));
         enemy.transform.localScale = new Vector3(-1f, 1f, 1f);
         enemy.tag = "Zombie";
         Rigidbody2D enemyRb = Add<Rigidbody2D>(enemy);
         BoxCollider2D enemyCol = Add<BoxCollider2D>(enemy);
-        Zombie zombie = Add<Zombie>(enemy, ("_rb", enemyRb), ("_col", enemyCol), ("_anim", Add<Animator>(enemy)),
-            ("_vel", 250f), ("_minContador", 7f), ("_maxContador", 9f));
+        Zombie zombie = Add<Zombie>(enemy, ("_rb", enemyRb), ("_col", enemyCol), ("_vel", 250f), ("_minContador", 7f), ("_maxContador", 9f));
         Add<RaycastAtaque>(enemy, ("_col", enemyCol), ("_target", playerCol), ("_ene", zombie), ("_enable", true), ("_distancia", 3f));
         Add<RaycastPared>(enemy, ("_puntoPared", Obj("PuntoPared", new Vector2(-0.8f, 0.5f), enemy).transform),
             ("_puntoSuelo", Obj("PuntoSuelo", new Vector2(-1f, -0.5f), enemy).transform), ("_col", enemyCol), ("_ene", zombie));

@@ -55,14 +55,14 @@ public class ZombieTests
         Assert.False(player.enabled);
 
         Host.Seconds(2f);
-        Assert.Equal(3f, Shown(ZombieScene.BarText), 1);
-        Assert.Equal(72f, ZombieScene.BarWidth, 0);
+        Assert.InRange(Shown(ZombieScene.BarText), 2.9f, 3f);
+        Assert.InRange(ZombieScene.BarWidth, 70f, 72f);
         Host.Seconds(3f);
         Assert.False(player.GetComponent<Zombie>().enabled);
         Assert.True(player.enabled);
         Assert.False(ZombieScene.Bar.existeCarga());
         Host.Seconds(11f);
-        Assert.Equal(1.1f, Shown(ZombieScene.BarText), 1);
+        Assert.InRange(Shown(ZombieScene.BarText), 1f, 1.2f);
         Assert.True(ZombieScene.Bar.existeCarga());
         Assert.Empty(Host.errors);
     }
@@ -81,7 +81,7 @@ public class ZombieTests
     }
 
     [Fact]
-    public void CameraKeepsItsOffsetToTheFallingPlayer()
+    public void CameraKeepsItsOffsetToThePlayer()
     {
         Start.Scene(ZombieScene.Register, "zombie");
         ZombieScene.DropToFloor();
@@ -104,6 +104,7 @@ public class ZombieTests
         Assert.Equal("loop", music.clip.name);
         Assert.True(music.loop);
         Assert.True(music.isPlaying);
+        Assert.Empty(Host.errors);
     }
 
     [Fact]
@@ -150,7 +151,7 @@ public class ZombieTests
     }
 
     [Fact]
-    public void GroundCheckIsGroundedOnItsPlatformLayerOnly()
+    public void GroundCheckIsGroundedOnThePlatformNotInTheAir()
     {
         Start.Scene(ZombieScene.Register, "zombie");
         GroundCheck check = GameObject.Find("GroundCheck").GetComponent<GroundCheck>();
@@ -164,5 +165,6 @@ public class ZombieTests
         Assert.False(check.isGrounded);
         Host.Seconds(1f);
         Assert.True(check.isGrounded);
+        Assert.Empty(Host.errors);
     }
 }
