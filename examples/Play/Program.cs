@@ -13,6 +13,7 @@ public static class Program
         { "nails", NailsScene.Play },
         { "office", OfficeScene.Play },
         { "bubbles", BubblesScene.Play },
+        { "zombie", ZombieScene.Play },
     };
 
     public static int Main(string[] args)
