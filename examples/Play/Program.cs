@@ -9,6 +9,7 @@ public static class Program
     private static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>
     {
         { "prison", PrisonScene.Play },
+        { "platformer", PlatformerScene.Play },
     };
 
     public static int Main(string[] args)

@@ -39,7 +39,7 @@ namespace UnityEngine
 
         public void AddForce(Vector2 f, ForceMode2D mode = ForceMode2D.Force)
         {
-            if (bodyType != RigidbodyType2D.Dynamic) return;
+            if (bodyType != RigidbodyType2D.Dynamic || !simulated) return;
             if (mode == ForceMode2D.Impulse) linear += f / mass;
             else force += f;
         }
@@ -144,13 +144,19 @@ namespace UnityEngine
                     foreach (Component c in go.components)
                         if (c is Rigidbody2D rb && rb.simulated && !rb.destroyed) bodies.Add(rb);
 
+            // A kinematic body moved by MovePosition has that move's velocity for this step's contacts only.
+            List<(Rigidbody2D body, Vector2 velocity)> moved = new List<(Rigidbody2D, Vector2)>();
             foreach (Rigidbody2D rb in bodies)
             {
                 if (rb.moveTarget.HasValue)
                 {
                     Vector2 target = rb.moveTarget.Value;
                     rb.moveTarget = null;
-                    if (rb.bodyType != RigidbodyType2D.Dynamic) rb.velocity = (target - (Vector2)rb.transform.position) / dt;
+                    if (rb.bodyType != RigidbodyType2D.Dynamic)
+                    {
+                        moved.Add((rb, rb.velocity));
+                        rb.velocity = (target - (Vector2)rb.transform.position) / dt;
+                    }
                     rb.transform.position = new Vector3(target.x, target.y, rb.transform.position.z);
                     continue;
                 }
@@ -188,6 +194,7 @@ namespace UnityEngine
                     }
                 }
 
+            foreach (var (body, velocity) in moved) body.velocity = velocity;
             Messages(Colliders());
         }
 
