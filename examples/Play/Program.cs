@@ -14,6 +14,7 @@ public static class Program
         { "office", OfficeScene.Play },
         { "bubbles", BubblesScene.Play },
         { "zombie", ZombieScene.Play },
+        { "platformer", PlatformerScene.Play },
     };
 
     public static int Main(string[] args)
