@@ -233,8 +233,6 @@ namespace UnityEngine
                     Host.Call(mb, value ? "OnEnable" : "OnDisable", null);
             }
         }
-
-        public bool isActiveAndEnabled { get { return isEnabled && go.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -259,8 +257,6 @@ namespace UnityEngine
             return StartCoroutine((IEnumerator)method.Invoke(this, null));
         }
 
-        public void StopAllCoroutines() { Host.StopCoroutines(this); }
-
         public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1f); }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
@@ -271,7 +267,7 @@ namespace UnityEngine
         public static void print(object message) { Debug.Log(message); }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         private Vector3 localPos;
         private Quaternion localRot = Quaternion.identity;
@@ -280,7 +276,6 @@ namespace UnityEngine
         internal List<Transform> children = new List<Transform>();
 
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-        public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
         public Vector3 localScale { get { return localScl; } set { localScl = value; } }
 
         public Vector3 position
@@ -323,9 +318,7 @@ namespace UnityEngine
             }
         }
 
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         public Vector3 TransformPoint(Vector3 point)
         {

@@ -33,7 +33,6 @@ namespace UnityEngine
         }
 
         public Vector2 velocity { get { return linear; } set { linear = value; } }
-        public Vector2 linearVelocity { get { return linear; } set { linear = value; } }
         public float linearVelocityX { get { return linear.x; } set { linear.x = value; } }
         public float linearVelocityY { get { return linear.y; } set { linear.y = value; } }
 
@@ -87,8 +86,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
-        public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
         public ContactPoint2D[] contacts { get; internal set; }
@@ -268,7 +265,7 @@ namespace UnityEngine
             {
                 Bounds a = self.bounds, b = other.bounds;
                 Vector2 point = new Vector2((Math.Max(a.min.x, b.min.x) + Math.Min(a.max.x, b.max.x)) / 2, (Math.Max(a.min.y, b.min.y) + Math.Min(a.max.y, b.max.y)) / 2);
-                argument = new Collision2D { collider = other, otherCollider = self, contacts = new[] { new ContactPoint2D { point = point, normal = normal } } };
+                argument = new Collision2D { collider = other, contacts = new[] { new ContactPoint2D { point = point, normal = normal } } };
             }
             string message = (trigger ? "OnTrigger" : "OnCollision") + phase + "2D";
             List<GameObject> receivers = new List<GameObject> { self.gameObject };
