@@ -58,7 +58,6 @@ namespace UniRx
 {
     public class ReactiveProperty<T>
     {
-        public T Value { get; set; }
     }
 }
 
