@@ -17,6 +17,12 @@ public class DialogueManager : Singleton<DialogueManager>
         manager.Instance.currentPrisoner.Speak(0);
     }
 
+    public void PlayerTalk(int i) 
+    {
+        if (manager.Instance.TalkToCurrentPrisoner())
+            manager.Instance.currentPrisoner.Speak(i);
+    }
+
     /// <summary>
     /// Only waits 2 seconds. The sentence is not read in this method.
     /// </summary>

@@ -125,7 +125,7 @@ public static class PrisonScene
         for (int i = 0; i <= 10; i++)
         {
             int topic = i;
-            Button("Talk " + i, game, () => { if (m.TalkToCurrentPrisoner()) m.currentPrisoner.Speak(topic); });
+            Button("Talk " + i, game, () => dialogue.PlayerTalk(topic));
         }
         Button("Ask", game, dialogue.PlayerAsk);
         for (int i = 0; i <= 8; i++)
@@ -188,7 +188,8 @@ public static class PrisonScene
     {
         for (int day = 0; day < days; day++)
         {
-            Step("Talk 0", int.Parse(Find("Round")) + 1);
+            Step("Talk 0", int.Parse(Find("Round")));
+            say(Step("Talk 0"));
             say(Step("Boss Next"));
         }
     }

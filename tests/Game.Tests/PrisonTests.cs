@@ -70,6 +70,7 @@ public class PrisonTests
         Assert.False(Get<GameObject>(M, "gamePage").activeSelf);
         Assert.True(GameObject.Find("Boss Page"));
         Assert.Equal("0", Get<TMP_Text>(M, "round").text);
+        Assert.Equal("", Says);
         Assert.Empty(Host.errors);
     }
 
