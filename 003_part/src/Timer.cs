@@ -16,12 +16,12 @@ public class Timer : MonoBehaviour
 
     private IEnumerator TimerCoroutine()
     {
+        float startTime = Time.time;
         while (true)
         {
-            // Counts hundredths of a second; with frames longer than 10 ms it ticks at most once
-            // per frame and runs slow.
+            // Counts hundredths of a second of game time since the start.
             yield return new WaitForSeconds(0.01f);
-            timeSinceStart += 1;
+            timeSinceStart = (int)((Time.time - startTime) * 100);
             GetComponent<TMPro.TextMeshProUGUI>().text = GetTimerString();
         }
     }

@@ -182,6 +182,8 @@ public class PlatformerTests
         return stops;
     }
 
+    private static float Seconds(string text) { return (float)System.TimeSpan.ParseExact(Find(text), @"mm\:ss\.ff", null).TotalSeconds; }
+
     [Fact]
     public void LevelExitPausesAndShowsTheTimeRestartReloads()
     {
@@ -190,7 +192,7 @@ public class PlatformerTests
         Assert.Equal(0f, Time.timeScale);
         Assert.False(Player.inputEnabled);
         Assert.True(GameObject.Find("Level Complete Screen"));
-        Assert.Matches(@"^00:0\d\.\d\d$", Find("Time"));
+        Assert.InRange(Time.time - Seconds("Time"), 0f, 0.06f);
         Vector3 at = Hero.transform.position;
         string shown = Find("Timer");
         Host.Hold(KeyCode.A);
@@ -204,8 +206,9 @@ public class PlatformerTests
         Assert.Equal(Vector3.zero, Hero.transform.position);
         Assert.NotNull(Goomba);
         Host.Release(KeyCode.A);
-        Host.Frames(6102);
-        Assert.Equal("01:01.01", Find("Timer"));
+        float restart = Time.time;
+        Host.Frames(3050);
+        Assert.InRange(Time.time - restart - Seconds("Timer"), 0f, 0.06f);
         Assert.Empty(Host.errors);
     }
 }
