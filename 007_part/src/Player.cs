@@ -23,9 +23,9 @@ public partial class Player : MonoBehaviour
     //Metodo que recorre nuestro script llamado Zombie
     public void Changing()
     {
-        // Needs the detector flag and LeftShift this frame; it enables the first Zombie found in
-        // the scene, which may not be on this object.
-        if (deter != null && deter.dosto == true && Input.GetKeyDown(KeyCode.LeftShift))
+        // Needs the detector flag, LeftShift this frame and the bar's charge; it enables the first
+        // Zombie found in the scene, which may not be on this object.
+        if (deter != null && deter.dosto == true && Input.GetKeyDown(KeyCode.LeftShift) && _barraTiempoZombie.existeCarga())
         {
             FindObjectOfType<Zombie>().gameObject.GetComponent<Zombie>().enabled = true;
 
@@ -34,7 +34,7 @@ public partial class Player : MonoBehaviour
 
         // Only when the block above did not run, so the press that turned the player zombie does
         // not also reach serHumano.
-        else if (Input.GetKeyDown(KeyCode.LeftShift) && this.gameObject.GetComponent<Zombie>().enabled == true)
+        else if (deter != null && Input.GetKeyDown(KeyCode.LeftShift) && this.gameObject.GetComponent<Zombie>().enabled == true)
         {
             serHumano();
         }

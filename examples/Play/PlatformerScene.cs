@@ -188,7 +188,11 @@ public static class PlatformerScene
         Func<Vector3, string> x = p => p.x.ToString("0.00");
 
         Host.Hold(KeyCode.D);
-        Host.Frames(30);
+        Host.Frames(5);
+        float speed = hero.GetXVelocity();
+        Host.Tap(KeyCode.LeftShift);
+        Console.WriteLine("LeftShift while running: speed " + speed.ToString("0.00") + " -> " + hero.GetXVelocity().ToString("0.00") + ", errors " + Host.errors.Count);
+        Host.Frames(24);
         Console.WriteLine("run right: x " + x(hero.transform.position) + ", speed " + hero.GetXVelocity().ToString("0.00") + ", facing " + hero.facingDirection);
         Host.Release(KeyCode.D);
         int frames = 0;

@@ -168,7 +168,10 @@ public static class ZombieScene
             Host.Seconds(2f);
             Console.WriteLine(string.Format("bar {0}, width {1:0.0}, zombie {2}", BarText, BarWidth, player.GetComponent<Zombie>().enabled));
         }
-        Host.Seconds(10f);
+        Host.Seconds(4f);
+        Host.Tap(KeyCode.LeftShift);
+        Console.WriteLine(string.Format("LeftShift with bar {0}: zombie {1}", BarText, player.GetComponent<Zombie>().enabled));
+        Host.Seconds(6f);
         Console.WriteLine(string.Format("10 s later: bar {0}, width {1:0.0}, charge {2}", BarText, BarWidth, Bar.existeCarga()));
 
         Host.Tap(KeyCode.Escape);

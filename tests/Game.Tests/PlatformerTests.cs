@@ -32,6 +32,18 @@ public class PlatformerTests
     }
 
     [Fact]
+    public void LeftShiftWhileRunningLogsNoErrorAndThePlayerStillMoves()
+    {
+        Start.Scene(Register, "platformer");
+        Host.Hold(KeyCode.D);
+        Host.Frames(5);
+        float speed = Hero.GetXVelocity();
+        Host.Tap(KeyCode.LeftShift);
+        Assert.True(Hero.GetXVelocity() > speed);
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
     public void TouchedByTheGoombaThePlayerDissolvesAndRespawns()
     {
         Start.Scene(Register, "platformer");

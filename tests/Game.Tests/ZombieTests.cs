@@ -60,10 +60,16 @@ public class ZombieTests
         Host.Seconds(3f);
         Assert.False(player.GetComponent<Zombie>().enabled);
         Assert.True(player.enabled);
+        Host.Seconds(5f);
         Assert.False(ZombieScene.Bar.existeCarga());
-        Host.Seconds(11f);
+        Host.Tap(KeyCode.LeftShift);
+        Assert.False(player.GetComponent<Zombie>().enabled);
+        Assert.True(player.enabled);
+        Host.Seconds(6f);
         Assert.InRange(Shown(ZombieScene.BarText), 1f, 1.2f);
         Assert.True(ZombieScene.Bar.existeCarga());
+        Host.Tap(KeyCode.LeftShift);
+        Assert.True(player.GetComponent<Zombie>().enabled);
         Assert.Empty(Host.errors);
     }
 
