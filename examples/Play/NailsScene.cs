@@ -13,6 +13,7 @@ public static class NailsScene
 
     public static void Register()
     {
+        PlatformerScene.Physics();
         Nails = Host.Prefab(Obj("Nails"));
         Add<Rigidbody2D>(Nails);
         Add<BoxCollider2D>(Nails, ("isTrigger", true), ("size", new Vector2(0.5f, 0.5f)));
@@ -27,8 +28,11 @@ public static class NailsScene
     private static void Level()
     {
         Add<Camera>(Obj("Main Camera")).tag = "MainCamera";
-        Box("Player", new Vector2(0, -3), new Vector2(2, 0.5f));
-        Box("Ground", new Vector2(0, -4.5f), new Vector2(20, 1));
+        // The project's player, standing on the ground; the arrow keys move him.
+        CharacterController2D player = PlatformerScene.Character<CharacterController2D>("Player", new Vector2(0, -4), "Player", 0, 12f);
+        Add<Animator>(player.gameObject);
+        Add<Player>(player.gameObject, ("movementSpeed", 3000f), ("jumpSpeed", 8f));
+        PlatformerScene.Solid("Ground", new Vector2(0, -4.5f), new Vector2(20, 1)).tag = "Ground";
         Box("Zeppelin", new Vector2(0, 4.5f), new Vector2(16, 1));
         Transform[] spawnPoints = new Transform[3];
         for (int i = 0; i < 3; i++) spawnPoints[i] = Obj("Spawn Point " + (i + 1), new Vector2(-5 + 5 * i, 3)).transform;
@@ -64,22 +68,30 @@ public static class NailsScene
     }
 
     /// <summary>
-    /// Runs the seconds with the player kept under the falling nail, as the player would move (its
-    /// mover is not in the build). With a nail every 3 s, one falls at a time.
+    /// Runs the seconds holding the arrow keys as a player would: towards the falling nail, faster
+    /// the further it is, and the other way to stop under it. With a nail every 3 s, one falls at a time.
     /// </summary>
     public static void CatchNails(float seconds)
     {
         for (int i = Mathf.RoundToInt(seconds / Host.frameTime); i > 0; i--)
         {
             GameObject nail = GameObject.Find("Nails(Clone)");
-            if (nail && nail.GetComponent<Rigidbody2D>().gravityScale > 0)
-                GameObject.Find("Player").transform.position = new Vector2(nail.transform.position.x, -3);
+            float gap = nail && nail.GetComponent<Rigidbody2D>().gravityScale > 0 ? nail.transform.position.x - PlayerX() : 0;
+            float speed = GameObject.Find("Player").GetComponent<Rigidbody2D>().velocity.x;
+            float wanted = Mathf.Clamp(gap * 6f, -10f, 10f);
+            Host.Release(KeyCode.LeftArrow);
+            Host.Release(KeyCode.RightArrow);
+            if (Mathf.Abs(wanted - speed) > 1f) Host.Hold(wanted > speed ? KeyCode.RightArrow : KeyCode.LeftArrow);
             Host.Frame();
         }
+        Host.Release(KeyCode.LeftArrow);
+        Host.Release(KeyCode.RightArrow);
     }
 
-    /// <summary>Moves the player aside, so every nail lands.</summary>
-    public static void StepAside() { GameObject.Find("Player").transform.position = new Vector2(10, -3); }
+    /// <summary>Holds the right arrow until the player is past the spawn points, so every nail lands.</summary>
+    public static void StepAside() { PlatformerScene.Hold(KeyCode.RightArrow, () => PlayerX() >= 6.5f); }
+
+    public static float PlayerX() { return GameObject.Find("Player").transform.position.x; }
 
     public static GameManagerScript Manager() { return UnityEngine.Object.FindObjectOfType<GameManagerScript>(); }
 
@@ -114,7 +126,7 @@ public static class NailsScene
         GameObject nail = GameObject.Find("Nails(Clone)");
         Console.WriteLine("a nail spawns at " + (Vector2)nail.transform.position);
         CatchNails(1.5f);
-        Console.WriteLine("it falls on the player: gravity " + nail.GetComponent<Rigidbody2D>().gravityScale
+        Console.WriteLine("it falls on the player, who ran under it on the arrow keys to x " + PlayerX().ToString("0.00") + ": gravity " + nail.GetComponent<Rigidbody2D>().gravityScale
             + ", velocity " + nail.GetComponent<Rigidbody2D>().velocity + "; timer " + Timer());
         CatchNails(1f);
         Console.WriteLine("it reaches the zeppelin: gone " + !nail + ", lives " + Manager().lives);

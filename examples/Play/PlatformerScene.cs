@@ -15,11 +15,17 @@ public static class PlatformerScene
 
     public static void Register()
     {
-        Host.SetLayer(Footing, "Footing");
+        Physics();
         Host.SetLayer(Enemy, "Enemy");
+        Host.AddScene("platformer", Lay);
+    }
+
+    /// <summary>What a CharacterController2D needs of the project: the footing layer and the friction materials its Start loads.</summary>
+    public static void Physics()
+    {
+        Host.SetLayer(Footing, "Footing");
         Host.AddResource("Physics materials/Low Friction Player Material", new PhysicsMaterial2D { name = "Low Friction Player Material", friction = 0f });
         Host.AddResource("Physics materials/High Friction Player Material", new PhysicsMaterial2D { name = "High Friction Player Material", friction = 5f });
-        Host.AddScene("platformer", Lay);
     }
 
     private static void Lay()
@@ -80,7 +86,7 @@ public static class PlatformerScene
     }
 
     /// <summary>A block of footing: a box collider on a body, static unless told otherwise.</summary>
-    private static GameObject Solid(string name, Vector2 center, Vector2 size, RigidbodyType2D type = RigidbodyType2D.Static)
+    public static GameObject Solid(string name, Vector2 center, Vector2 size, RigidbodyType2D type = RigidbodyType2D.Static)
     {
         GameObject go = Obj(name, center);
         go.layer = Footing;
@@ -105,7 +111,7 @@ public static class PlatformerScene
     }
 
     /// <summary>A character whose pivot is at its feet: its box is offset up by half its height.</summary>
-    private static T Character<T>(string name, Vector2 at, string tag, int layer, float maxSpeed, params Tags[] killedBy) where T : CharacterController2D, new()
+    public static T Character<T>(string name, Vector2 at, string tag, int layer, float maxSpeed, params Tags[] killedBy) where T : CharacterController2D, new()
     {
         GameObject go = Obj(name, at);
         go.tag = tag;

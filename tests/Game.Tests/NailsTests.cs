@@ -14,19 +14,17 @@ public class NailsTests
         GameObject first = GameObject.Find("Nails(Clone)");
         Assert.Contains(first.transform.position.x, new[] { -5f, 0f, 5f });
         Assert.Equal(new Vector2(0, 10), first.GetComponent<Rigidbody2D>().velocity);
-        Host.Seconds(1f);
-        Assert.False(first);
 
         NailsScene.StepAside();
-        Host.Seconds(0.5f);
-        Assert.False(GameObject.Find("Nails(Clone)"));
-        Host.Seconds(0.2f);
+        Assert.False(first);
+        Assert.Equal(3, NailsScene.Manager().lives);
+        Assert.True(PlatformerScene.Until(() => GameObject.Find("Nails(Clone)")));
         GameObject second = GameObject.Find("Nails(Clone)");
         Assert.InRange(second.transform.position.y, 2.9f, 3f);
         Host.Seconds(1.5f);
         Assert.False(second);
         Assert.Equal(2, NailsScene.Manager().lives);
-        Assert.Equal(15.3f, float.Parse(NailsScene.Timer()), 2);
+        Assert.Equal(20 - Time.time, float.Parse(NailsScene.Timer()), 1);
         Assert.Empty(Host.errors);
     }
 
