@@ -174,8 +174,8 @@ namespace Burst.Burstc
                             var serverStreamWriter = new InProcessServerStreamWriter<CompilationMessage>();
 
                             // The writer is completed whether Compile succeeds or fails, so the
-                            // read loop below always ends.
-                            var serverTask = server.Compile(request, serverStreamWriter, CancellationToken.None).ContinueWith(_ => serverStreamWriter.Complete());
+                            // read loop below always ends; a failure is then rethrown by serverTask.
+                            var serverTask = server.Compile(request, serverStreamWriter, CancellationToken.None).ContinueWith(t => { serverStreamWriter.Complete(); t.GetAwaiter().GetResult(); });
 
                             await foreach (var message in serverStreamWriter.ReadAllAsync())
                             {
@@ -214,6 +214,9 @@ namespace Burst.Burstc
                     {
                         Console.WriteLine($"Job '{crash.JobName}' crashed with:\n{crash.Exception}");
                     }
+
+                    // Rethrows a failure of the compilation task into the catch below.
+                    compilationTask.GetAwaiter().GetResult();
                 }
             }
             catch (Exception e)

@@ -86,7 +86,6 @@ namespace Burst.Compiler.IL.Helpers
                 // before returning.
                 process.WaitForExit();
                 exitCode = process.ExitCode;
-                process.Close();
             }
             catch (Exception ex)
             {
@@ -95,6 +94,10 @@ namespace Burst.Compiler.IL.Helpers
                 var message = $"Error while executing command: {exePath} {arguments}";
                 consoleErr.WriteLine(message);
                 throw new InvalidOperationException(message, ex);
+            }
+            finally
+            {
+                process.Close();
             }
 
             return exitCode;

@@ -173,13 +173,14 @@ namespace Burst.Compiler.IL.Jit
 
                 const string category = "-";
                 // Converts Stopwatch ticks to microseconds, the unit the "ts" field expects.
-                // Multiplying before dividing keeps sub-tick precision: with a Frequency of
+                // Multiplying before dividing keeps sub-tick precision, and doing it in double keeps
+                // the product from overflowing long on high-frequency timers: with a Frequency of
                 // 10,000,000 and 25,000,000 ticks, the result is 2,500,000 µs.
-                long timestamp = Stopwatch.GetTimestamp() * 1000L * 1000L / Stopwatch.Frequency; // convert to microseconds
+                long timestamp = (long)(Stopwatch.GetTimestamp() * 1000.0 * 1000.0 / Stopwatch.Frequency); // convert to microseconds
                 var threadId = Thread.CurrentThread.ManagedThreadId;
-                // Backslashes are doubled so that names such as file paths stay valid inside a
-                // JSON string literal.
-                name = name.Replace("\\", "\\\\");
+                // Backslashes are doubled and quotes escaped so that names such as file paths stay
+                // valid inside a JSON string literal.
+                name = name.Replace("\\", "\\\\").Replace("\"", "\\\"");
 
                 // A comma goes before every entry except the first, so the file stays a valid JSON
                 // array. Start clears this flag for each new file.
@@ -192,7 +193,9 @@ namespace Burst.Compiler.IL.Jit
                 if (metadataName != null)
                 {
                     // The "args" object is added only when a metadata name is given. A null value
-                    // is written as an empty string.
+                    // is written as an empty string. Both are escaped like the name.
+                    metadataName = metadataName.Replace("\\", "\\\\").Replace("\"", "\\\"");
+                    metadataValue = metadataValue?.Replace("\\", "\\\\").Replace("\"", "\\\"");
                     metadataDefinition = ", \"args\": { \"" + metadataName + "\": \"" + metadataValue + "\" }";
                 }
 

@@ -26,10 +26,11 @@ namespace Burst.Compiler.IL.Server
             var builder = ObjectPool<Hash128Builder, Hash128BuilderSettings>.Get();
             try
             {
+                // Options and link names both feed the hash, so groups with the same methods but
+                // different options get different GroupHash values.
+                builder.Write(Options);
                 foreach (var method in Methods)
                 {
-                    // Only link names feed the hash, so Options does not affect GroupHash and two
-                    // groups with different options can compare equal.
                     builder.Write(method.LinkName);
                 }
 

@@ -21,8 +21,8 @@ namespace Burst.Compiler.IL.Transforms
 
         public void Transform(ILFunction function)
         {
-            // Skipped only when the option is set and the environment variable is also non-empty;
-            // either one alone leaves the pass on.
+            // Skipped when the option is set or the environment variable is non-empty; either one
+            // alone turns the pass off.
             if (!IsHandling()) return;
 
             foreach (var instruction in function.FunctionReferenceExpressions)
@@ -37,9 +37,8 @@ namespace Burst.Compiler.IL.Transforms
 
             if (instruction is ILCall call && call.ContainsManagedOrUnsupported())
             {
-                // Rewrites a call whose result feeds a throw directly, or any such call in a block
-                // that ends in a throw.
-                if (call.IsUsedByThrow(out _) || call.Block.LastInstruction.IsUsedByThrow(out _))
+                // Rewrites only a call whose result feeds a throw.
+                if (call.IsUsedByThrow(out _))
                 {
                     var operand = call.Operand.ToString();
 
@@ -97,6 +96,6 @@ namespace Burst.Compiler.IL.Transforms
 
         // option added for cases where string interpolation is not desired
         public bool IsHandling() => !_options.DisableStringInterpolationInExceptionMessages
-                                    || string.IsNullOrEmpty(System.Environment.GetEnvironmentVariable("UNITY_BURST_DISABLE_STRING_INTERPOLATION_EXCEPTIONS"));
+                                    && string.IsNullOrEmpty(System.Environment.GetEnvironmentVariable("UNITY_BURST_DISABLE_STRING_INTERPOLATION_EXCEPTIONS"));
     }
 }

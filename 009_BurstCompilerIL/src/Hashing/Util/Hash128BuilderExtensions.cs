@@ -11,7 +11,7 @@ namespace Burst.Compiler.IL.Hashing.Util
         {
             // Single digits are written as one byte without allocating a string: 7 writes '7',
             // while 12 takes the ToString path and writes "12".
-            if (value < 10)
+            if (value >= 0 && value < 10)
             {
                 builder.Write((byte) ('0' + value));
                 return;

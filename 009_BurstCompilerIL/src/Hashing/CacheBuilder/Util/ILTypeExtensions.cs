@@ -32,7 +32,7 @@ namespace Burst.Compiler.IL.Hashing.CacheBuilder.Util
                     // back to the primitive type code.
                     if (type is ILTypeReference || type is ILTypeDefinition)
                     {
-                        var valueType = type.SignatureTypeCode;
+                        var valueType = (SignatureTypeKind)type.SignatureTypeCode;
                         switch (valueType)
                         {
                             case SignatureTypeKind.Class:

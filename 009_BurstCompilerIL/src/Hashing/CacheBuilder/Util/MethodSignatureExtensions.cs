@@ -26,10 +26,10 @@ namespace Burst.Compiler.IL.Hashing.CacheBuilder.Util
                     {
                         return true;
                     }
-
-                    // After the first parameter, the instance flag no longer applies.
-                    isInstance = false;
                 }
+
+                // After the first parameter, the instance flag no longer applies.
+                isInstance = false;
             }
 
             return false;

@@ -73,7 +73,7 @@ internal static class TypeReferenceExtensions
                 {
                     var state = GetAssemblyState(typeReference, assemblyStore);
 
-                    return state.SignatureProvider.GetPrimitiveType(typeReference.MetadataType);
+                    return state.SignatureProvider.GetPrimitiveType((PrimitiveTypeCode)typeReference.MetadataType);
                 }
                 else if (typeReference is TypeDefinition definition)
                 {
@@ -140,11 +140,12 @@ internal static class TypeReferenceExtensions
 
             if (dimension.UpperBound.HasValue)
             {
-                hiBounds.Add(dimension.UpperBound.Value);
+                // ArrayShape takes sizes, so the inclusive upper bound becomes a length.
+                hiBounds.Add(dimension.UpperBound.Value - dimension.LowerBound.GetValueOrDefault() + 1);
             }
         }
 
-        return new ArrayShape(arrayDimensions.Count, loBounds.ToImmutable(), loBounds.ToImmutable());
+        return new ArrayShape(arrayDimensions.Count, hiBounds.ToImmutable(), loBounds.ToImmutable());
     }
 
     private static ILGenericParameterType ToILGenericParameterType(
