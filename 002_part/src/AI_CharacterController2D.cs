@@ -41,11 +41,11 @@ public class AI_CharacterController2D : CharacterController2D
 		RaycastHit2D[] raycastHits = Physics2D.RaycastAll((Vector2)transform.position + GetComponent<CapsuleCollider2D>().offset, DirToPlayer(), fov);
 		foreach (RaycastHit2D hit in raycastHits)
 		{
-			// Any player hit counts, even if a wall comes earlier along the ray, because
-			// RaycastAll returns every hit rather than stopping at the first.
-			if (hit.transform.gameObject.tag.Equals(objectTags[(int)ObjectTags.Player]))
+			// RaycastAll returns its hits nearest first, so the first hit other than this character
+			// decides: a wall earlier along the ray blocks sight of the player behind it.
+			if (hit.transform != transform)
 			{
-				return true;
+				return hit.transform.gameObject.tag.Equals(objectTags[(int)ObjectTags.Player]);
 			}
 		}
 		return false;
@@ -70,9 +70,9 @@ public class AI_CharacterController2D : CharacterController2D
 
 	public bool HasGroundInFront()
 	{
-		// Casts one unit forward from the bottom edge of the box collider, so only ground at foot
-		// level counts.
-		return Physics2D.Raycast((Vector2)transform.position + new Vector2(0, transform.GetComponent<BoxCollider2D>().size.y / -2f), (Vector2.right * FrontDirection()), 1).collider != null;
+		// Casts one unit down from a point one unit ahead of the bottom edge of the box collider, so
+		// a drop deeper than a unit ahead counts as no ground.
+		return Physics2D.Raycast((Vector2)transform.position + new Vector2(FrontDirection(), transform.GetComponent<BoxCollider2D>().size.y / -2f), Vector2.down, 1).collider != null;
 	}
 
 	/// <summary>
@@ -102,9 +102,10 @@ public class AI_CharacterController2D : CharacterController2D
 			rb2d.gravityScale = .1f; // have to revert the gravityScale here since the character's velocity wont go down
 		}
 
-		// Both points come from the same transform, so this distance is always half the box height
-		// and does not change while the jump runs.
-		while (Vector2.Distance(transform.position, (Vector2)transform.position + new Vector2(0, transform.GetComponent<BoxCollider2D>().size.y / -2)) <= jumpHeight)
+		// Measured from where the feet were when the jump started, so the loop ends once the
+		// character has moved more than jumpHeight away from that point.
+		Vector2 startFootPosition = (Vector2)transform.position + new Vector2(0, transform.GetComponent<BoxCollider2D>().size.y / -2);
+		while (Vector2.Distance(transform.position, startFootPosition) <= jumpHeight)
 		{
 			if (rb2d.gravityScale <= 0)
 			{

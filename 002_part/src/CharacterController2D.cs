@@ -29,10 +29,10 @@ public partial class CharacterController2D : MonoBehaviour
 	/// </summary>
 	public bool hasFooting { get { RaycastHit2D raycastHit = Physics2D.Raycast((Vector2)transform.position + new Vector2(0, transform.GetComponent<BoxCollider2D>().size.y / -2f), Vector2.down, .5f); return raycastHit.collider != null; } } //when the character has land touching their feet
 	/// <summary>
-	/// Casts down five units from the front bottom corner, so it reports ground ahead rather than a
-	/// wall beside the character.
+	/// Casts five units forward from the front bottom corner, so it reports a wall ahead at foot
+	/// level rather than the ground below.
 	/// </summary>
-	public bool isFacingWall { get { return Physics2D.Raycast((Vector2)transform.position + new Vector2(FrontDirection() * transform.GetComponent<BoxCollider2D>().size.x / 2f, transform.GetComponent<BoxCollider2D>().size.y / -2), Vector2.down, 5).collider != null; } }
+	public bool isFacingWall { get { return Physics2D.Raycast((Vector2)transform.position + new Vector2(FrontDirection() * transform.GetComponent<BoxCollider2D>().size.x / 2f, transform.GetComponent<BoxCollider2D>().size.y / -2), (Vector2.right * FrontDirection()), 5).collider != null; } }
 	public enum ObjectTags { Player, Spike, Enemy, Laser, PlayerProjectile, EnemyProjectile };
 	[HideInInspector]
 	public bool alive;
@@ -195,7 +195,7 @@ public partial class CharacterController2D : MonoBehaviour
 		alive = false;
 		// A negative speed makes the fill count down from 1 to 0; the respawn only runs after the
 		// fade finishes.
-		yield return StartCoroutine(FadeShaderFloat("_Fill", 1, 0, 700));
+		yield return StartCoroutine(FadeShaderFloat("_Fill", 1, 0, -700));
 		Spawn(respawnPoint);
 	}
 
@@ -227,7 +227,7 @@ public partial class CharacterController2D : MonoBehaviour
 			{
 				// Physics2D.Simulate only steps the world when the simulation mode is set to
 				// script; passing 0 leaves the world where it is.
-				Physics2D.Simulate(simulatePhysicsDuring ? Time.fixedTime : 0); //helps with accurate movement during animation
+				Physics2D.Simulate(simulatePhysicsDuring ? Time.deltaTime : 0); //helps with accurate movement during animation
 				GetComponent<MeshRenderer>().material.SetFloat(floatName, from);
 				from += Time.deltaTime * speed;
 				yield return null;
@@ -236,13 +236,13 @@ public partial class CharacterController2D : MonoBehaviour
 		{
 			while (from > to)
 			{
-				Physics2D.Simulate(simulatePhysicsDuring ? Time.fixedTime : 0); //helps with accurate movement during animation
+				Physics2D.Simulate(simulatePhysicsDuring ? Time.deltaTime : 0); //helps with accurate movement during animation
 				GetComponent<MeshRenderer>().material.SetFloat(floatName, from);
 				from += Time.deltaTime * speed;
 				yield return null;
 			}
 		}
-		Physics2D.Simulate(simulatePhysicsAfter ? Time.fixedTime : 0); //helps with accurate movement after animation
+		Physics2D.Simulate(simulatePhysicsAfter ? Time.deltaTime : 0); //helps with accurate movement after animation
 		GetComponent<MeshRenderer>().material.SetFloat(floatName, to);
 	}
 
