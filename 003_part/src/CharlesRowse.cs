@@ -40,11 +40,13 @@ public class CharlesRowse : prisoner
     /// </summary>
     public override void Speak(int i)
     {
+        StopAllCoroutines();
         StartCoroutine(TypeSentence(dialogues[i].message));
     }
 
     public override void ReceiveGift(int i)
     {
+        StopAllCoroutines();
         if (i == 5)
         {
             StartCoroutine(TypeSentence(dialogues[11].message));

@@ -48,6 +48,7 @@ public class HannibalCox : prisoner
 
     public override void Speak(int i)
     {
+        StopAllCoroutines();
         StartCoroutine(TypeSentence(dialogues[i].message));
     }
 
@@ -57,6 +58,7 @@ public class HannibalCox : prisoner
     /// </summary>
     public override void ReceiveGift(int i)
     {
+        StopAllCoroutines();
         if (i == 2 & this.dead)
         {
             BeingSurprised();

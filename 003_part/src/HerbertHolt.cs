@@ -39,11 +39,13 @@ public class HerbertHolt : prisoner
     /// </summary>
     public override void Speak(int i)
     {
+        StopAllCoroutines();
         StartCoroutine(TypeSentence(dialogues[i].message));
     }
 
     public override void ReceiveGift(int i)
     {
+        StopAllCoroutines();
         if (i == 8)
         {
             StartCoroutine(TypeSentence(dialogues[11].message));

@@ -44,12 +44,14 @@ public class JeffreyPearson : prisoner
 
     /// <summary>
     /// i must be a key from 0 to 12 and Start must already have run, or the lookup throws
-    /// KeyNotFoundException. Each call starts a new coroutine and does not stop an earlier one.
+    /// KeyNotFoundException. Each call stops a line still typing before it starts its own.
     /// </summary>
     public override void Speak(int i){
+        StopAllCoroutines();
         StartCoroutine(TypeSentence(this.dialogues[i].message));
     }
     public override void ReceiveGift(int i){
+        StopAllCoroutines();
         // Only gift 4 makes this inmate laugh. Any other gift gets a fixed refusal that does not
         // come from the dictionary.
         if(i != 4)

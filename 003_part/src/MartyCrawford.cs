@@ -46,9 +46,11 @@ public class MartyCrawford : prisoner
     }
 
     public override void Speak(int i){
+        StopAllCoroutines();
         StartCoroutine(TypeSentence(this.dialogues[i].message));
     }
     public override void ReceiveGift(int i){
+        StopAllCoroutines();
         // Only gift 0 leads to the laugh line (key 11) and BeingHappy.
         if(i != 0)
         {

@@ -39,9 +39,11 @@ public class MorrisSchneider : prisoner
     }
 
     public override void Speak(int i){
+        StopAllCoroutines();
         StartCoroutine(TypeSentence(this.dialogues[i].message));
     }
     public override void ReceiveGift(int i){
+        StopAllCoroutines();
         // Only gift 1 leads to the laugh line and BeingHappy.
         if(i != 1)
         {

@@ -44,9 +44,11 @@ public class ToddCrawford : prisoner
     }
 
     public override void Speak(int i){
+        StopAllCoroutines();
         StartCoroutine(TypeSentence(this.dialogues[i].message));
     }
     public override void ReceiveGift(int i){
+        StopAllCoroutines();
         // Only gift 7 leads to the laugh line (key 11) and BeingHappy. Every other index gets the
         // refusal.
         if(i != 7)

@@ -18,47 +18,50 @@ public class ObjectPooler : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns the first pooled object that is inactive in the hierarchy, or null when all of them
-    /// are active. This method never instantiates anything.
+    /// Returns the first copy of the index-th registered object that is inactive in the hierarchy,
+    /// or null when all of them are active. This method never instantiates anything.
     /// </summary>
     public GameObject GetPooledObject(int index) 
     {
-        for (var i = 0; i < pooledObjects.Count; i++)
+        for (var i = 0; i < pooledObjectsList[index].Count; i++)
         {
-            if (pooledObjects[i].activeInHierarchy == false) 
+            if (pooledObjectsList[index][i].activeInHierarchy == false) 
             {
-                return pooledObjects[i];
+                return pooledObjectsList[index][i];
             }
         }
         return null;
     }
 
     /// <summary>
-    /// Collects every inactive pooled object. An empty list means every pooled object is active.
+    /// Collects every inactive copy of the index-th registered object. An empty list means every
+    /// one of them is active.
     /// </summary>
     public List<GameObject> GetAllPooledObjects(int index) 
     {
         var list = new List<GameObject>();
-        for (int i = 0; i < pooledObjects.Count; i++)
+        for (int i = 0; i < pooledObjectsList[index].Count; i++)
         {
-            if (pooledObjects[i].activeInHierarchy == false) 
+            if (pooledObjectsList[index][i].activeInHierarchy == false) 
             {
-                list.Add(pooledObjects[i]);
+                list.Add(pooledObjectsList[index][i]);
             }
         }
         return list;
     }
 
     /// <summary>
-    /// Registers GO and creates amt deactivated copies of it in the shared list. Returns the new
-    /// list size: 3 existing objects plus the default 3 gives 6.
+    /// Registers GO and creates amt deactivated copies of it in the shared list and in its own
+    /// list. Returns the new shared list size: 3 existing objects plus the default 3 gives 6.
     /// </summary>
     public int AddObject(GameObject GO, int amt = 3, bool exp = true) {
         itemsToPool.Add(new ObjectPoolItem(){amountToPool = amt, objectToPool = GO, shouldExpand = exp});
+        pooledObjectsList.Add(new List<GameObject>());
         for (int i = 0; i < amt; i++)
         {
             GameObject gameObject = (GameObject)Instantiate(GO);
             pooledObjects.Add(gameObject);
+            pooledObjectsList[pooledObjectsList.Count - 1].Add(gameObject);
             // The copy is deactivated so that GetPooledObject sees it as free.
             gameObject.SetActive(false);
         }

@@ -150,7 +150,8 @@ public class manager : Singleton<manager>
     }
 
     /// <summary>
-    /// Steps back by using index id-2: id 6 gives index 4. id 2 is special-cased to index 4.
+    /// Steps back by using index id-2: id 6 gives index 4. id 2 is special-cased to index 4, and
+    /// id 1 wraps to index 12.
     /// </summary>
     public void SwitchPrisonerLeft() 
     {
@@ -163,7 +164,7 @@ public class manager : Singleton<manager>
         else 
         {
             int zero = 0;
-            var index =  zero == currentPrisoner.id-2 ? 12 : currentPrisoner.id-2;
+            var index =  zero == currentPrisoner.id-1 ? 12 : currentPrisoner.id-2;
             currentPrisoner = GameManager.Instance.Prisoners[index].GetComponent<prisoner>();
         }
 

@@ -108,17 +108,21 @@ public static class PrisonScene
             ("p_occup", Text("Occupation", game)), ("p_crime", Text("Crime", game)),
             ("textbox1", Text("Textbox 1", game)), ("textbox2", textbox2));
 
-        // The pistol with its bullet icons, the blood-effect pool (its prefab inactive, as a pooled
-        // prefab is), the dialogue manager and the game page's buttons.
+        // The pistol with its bullet icons, the pools of its three blood effects (their prefabs
+        // inactive, as a pooled prefab is), the dialogue manager and the game page's buttons.
         manager m = managerObject.GetComponent<manager>();
         GameObject gun = Obj("Pistol", game);
         Image[] bullets = new Image[7];
         for (int i = 0; i < bullets.Length; i++) bullets[i] = Add<Image>(Obj("Bullet " + i, gun));
         pistol pistolScript = Add<pistol>(gun, ("bulletLeft", 7), ("bullets", bullets), ("animator", Add<Animator>(gun)));
-        GameObject blood = Obj("Blood Effect", null, false);
-        Add<bloodEffect>(blood, ("ani", Add<Animator>(blood)));
-        Add<ObjectPooler>(Obj("Object Pooler"), ("itemsToPool", new List<ObjectPoolItem>
-            { new ObjectPoolItem { objectToPool = Host.Prefab(blood), amountToPool = 3, shouldExpand = true } }));
+        List<ObjectPoolItem> pools = new List<ObjectPoolItem>();
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject blood = Obj("Blood Effect " + i, null, false);
+            Add<bloodEffect>(blood, ("ani", Add<Animator>(blood)));
+            pools.Add(new ObjectPoolItem { objectToPool = Host.Prefab(blood), amountToPool = 3, shouldExpand = true });
+        }
+        Add<ObjectPooler>(Obj("Object Pooler"), ("itemsToPool", pools));
         DialogueManager dialogue = Add<DialogueManager>(Obj("Dialogue Manager"));
         Button("Right", game, m.SwitchPrisonerRight);
         Button("Left", game, m.SwitchPrisonerLeft);

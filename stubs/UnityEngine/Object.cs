@@ -257,6 +257,8 @@ namespace UnityEngine
             return StartCoroutine((IEnumerator)method.Invoke(this, null));
         }
 
+        public void StopAllCoroutines() { Host.StopCoroutines(this); }
+
         public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1f); }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)

@@ -111,6 +111,7 @@ public class PrisonTests
         Assert.Equal("gun fire", Sound("audioSource").clip.name);
         GameObject blood = Assert.Single(ObjectPooler.SharedInstance.pooledObjects, o => o.activeSelf);
         Assert.Equal("blood", blood.GetComponent<Animator>().stateName);
+        Assert.Equal("Blood Effect 2(Clone)", ObjectPooler.SharedInstance.GetPooledObject(2).name);
         Assert.True(ivan.dead);
         Assert.Equal(Line(ivan, 12), Says);
         Assert.EndsWith(" die", Face(ivan));
