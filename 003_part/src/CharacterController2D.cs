@@ -251,14 +251,14 @@ public class CharacterController2D : MonoBehaviour
             // DeathCheck/////////////
             DieCheck(collision.collider.tag);
         }
-        // Contact points hit kinematic rigidbodies
-        if (collision.collider.GetComponent<Rigidbody2D>().isKinematic || collision.collider.GetComponent<Rigidbody2D>().bodyType == RigidbodyType2D.Static)
+        // Contact points hit kinematic rigidbodies, or static ones: a collider with no body stands still too
+        if (collision.collider.GetComponent<Rigidbody2D>() == null || collision.collider.GetComponent<Rigidbody2D>().isKinematic || collision.collider.GetComponent<Rigidbody2D>().bodyType == RigidbodyType2D.Static)
         {
             foreach (ContactPoint2D contact in collision.contacts)
             {
                 foreach (Vector2 normal in normals)
                 {
-                    if (Vector2.Angle(contact.normal, normal) > 160)
+                    if (alive && Vector2.Angle(contact.normal, normal) > 160)
                     {
                         StartCoroutine(Die());
                     }

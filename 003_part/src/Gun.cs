@@ -41,8 +41,8 @@ public class Gun : MonoBehaviour
     public void PointAt(Vector2 worldPos)
     {
         Vector2 dir = worldPos - (Vector2)barrelStart.position;
-        // The angle is relative to the gun's own right, but is set as a world rotation.
-        float angle = Vector2.SignedAngle(transform.right, dir);
+        // The angle is taken from the world's right, as it is set as a world rotation.
+        float angle = Vector2.SignedAngle(Vector2.right, dir);
         barrelStart.rotation = Quaternion.Euler(0, 0, angle);
     }
 

@@ -85,12 +85,12 @@ public static class PlatformerScene
         Add<LevelExit>(Area("Level Exit", new Vector2(34, 0), new Vector2(1, 2)), ("levelCompleteScreen", screen));
     }
 
-    /// <summary>A block of footing: a box collider on a body, static unless told otherwise.</summary>
+    /// <summary>A block of footing: a box collider, on a body of the given type unless it stands still.</summary>
     public static GameObject Solid(string name, Vector2 center, Vector2 size, RigidbodyType2D type = RigidbodyType2D.Static)
     {
         GameObject go = Obj(name, center);
         go.layer = Footing;
-        Add<Rigidbody2D>(go, ("bodyType", type));
+        if (type != RigidbodyType2D.Static) Add<Rigidbody2D>(go, ("bodyType", type));
         Add<BoxCollider2D>(go, ("size", size));
         return go;
     }

@@ -129,6 +129,7 @@ public class PlatformerTests
         RunTo(4f);
         Until(() => goomba.hasFooting && goomba.transform.position.x > 9);
         Vector3 target = goomba.transform.position + new Vector3(0, 0.5f);
+        PlatformerScene.Gun.transform.rotation = Quaternion.Euler(0, 0, 30);
         PlatformerScene.Gun.PointAt(target);
         Vector3 barrelEnd = GameObject.Find("Barrel End").transform.position;
         Rigidbody2D shot = Fire();
