@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 /// Shows the highlighted sprite while the pointer is over the button and the normal sprite once it
 /// leaves.
 /// </summary>
-public class ButtonHigh : MonoBehaviour
+public class ButtonHigh : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
 {
     private Button boton;
     public Sprite botonHigh, botonNoHigh;

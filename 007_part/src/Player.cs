@@ -48,8 +48,8 @@ public partial class Player : MonoBehaviour
 
         if (this.GetComponent<Zombie>().enabled == true)
         {          
-            _audioSourceHumano.Play();
-            _audioSourceZombie.Pause();
+            _audioSourceZombie.Play();
+            _audioSourceHumano.Pause();
             _barraTiempoZombie.volverZombie();
         }
     }
@@ -59,8 +59,8 @@ public partial class Player : MonoBehaviour
     {
         if (this.gameObject.GetComponent<Zombie>().enabled == true)
         {
-            _audioSourceZombie.Play();
-            _audioSourceHumano.Pause();
+            _audioSourceHumano.Play();
+            _audioSourceZombie.Pause();
             _barraTiempoZombie.volverHumano();
         }
         this.gameObject.GetComponent<Zombie>().enabled = false;

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using TMPro;
 using static Layout;
@@ -20,8 +19,7 @@ public static class ZombieScene
         Host.SetLayer(9, "Player");
 
         // The player comes first: Player.Changing enables the first Zombie in the scene, its own. The
-        // merged Player also reads a CharacterController2D, whose collision check reads the body of
-        // what it touches: the ground has static bodies.
+        // merged Player also reads a CharacterController2D.
         GameObject player = Obj("Player", new Vector2(6f, 3.5f));
         player.tag = "Player";
         player.layer = LayerMask.NameToLayer("Player");
@@ -128,13 +126,12 @@ public static class ZombieScene
         Host.Seconds(1f);
     }
 
-    /// <summary>Runs a frame, then calls the button's pointer handler, as its event trigger would.</summary>
+    /// <summary>Runs a frame, then moves the pointer onto or off the button.</summary>
     public static Sprite Hover(string buttonName, bool enter)
     {
         Host.Frame();
         GameObject button = GameObject.Find(buttonName);
-        if (enter) button.GetComponent<ButtonHigh>().OnPointerEnter(new PointerEventData(null));
-        else button.GetComponent<ButtonHigh>().OnPointerExit(new PointerEventData(null));
+        Host.Point(button, enter);
         return button.GetComponent<Image>().sprite;
     }
 
@@ -162,7 +159,7 @@ public static class ZombieScene
         Host.Tap(KeyCode.LeftShift);
         Player player = Player;
         Console.WriteLine("LeftShift: zombie " + player.GetComponent<Zombie>().enabled + ", player script " + player.enabled
-            + ", sound '" + player._audioSourceHumano.clip.name + "' playing " + player._audioSourceHumano.isPlaying + ", bar " + BarText);
+            + ", sound '" + player._audioSourceZombie.clip.name + "' playing " + player._audioSourceZombie.isPlaying + ", bar " + BarText);
         for (int i = 0; i < 3; i++)
         {
             Host.Seconds(2f);

@@ -99,6 +99,15 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get { return mouse; } set { mouse = value; } }
 
+        /// <summary>Moves the pointer onto (enter) or off the object: its enabled pointer handlers run.</summary>
+        public static void Point(GameObject target, bool enter)
+        {
+            foreach (Component c in target.components.ToArray())
+                if (c is Behaviour b && !b.enabled) continue;
+                else if (enter && c is EventSystems.IPointerEnterHandler over) over.OnPointerEnter(new EventSystems.PointerEventData(null));
+                else if (!enter && c is EventSystems.IPointerExitHandler off) off.OnPointerExit(new EventSystems.PointerEventData(null));
+        }
+
         public static void Frames(int count)
         {
             for (int i = 0; i < count; i++) Frame();

@@ -1,6 +1,6 @@
 // Stand-in for the engine's UI package (UnityEngine.UI, UnityEngine.Events, UnityEngine.EventSystems):
 // texts, images and buttons keep what the scripts set; a button's onClick runs its listeners when the
-// host clicks it. Nothing is drawn.
+// host clicks it, and the pointer handlers of what the host points at run. Nothing is drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -57,4 +57,8 @@ namespace UnityEngine.EventSystems
     {
         public PointerEventData(EventSystem eventSystem) { }
     }
+
+    public interface IPointerEnterHandler { void OnPointerEnter(PointerEventData eventData); }
+
+    public interface IPointerExitHandler { void OnPointerExit(PointerEventData eventData); }
 }

@@ -161,6 +161,10 @@ public class ZombieTests
     {
         Start.Scene(ZombieScene.Register, "zombie");
         GroundCheck check = GameObject.Find("GroundCheck").GetComponent<GroundCheck>();
+        GameObject grass = Obj("Grass", new Vector2(6f, 2.8f));
+        Add<BoxCollider2D>(grass, ("isTrigger", true), ("size", new Vector2(0.4f, 0.3f)));
+        Host.Frame();
+        Assert.True(check.isGrounded);
         Host.Frame();
         Assert.True(check.isGrounded);
 
