@@ -26,9 +26,9 @@ public class BubbleSpawner : MonoBehaviour
         {
             spawnPoint = transform.position;
             spawnPoint.y += Random.Range(-spawnRadius, spawnRadius);
-            Instantiate(fishBubble, spawnPoint, transform.rotation);
-            fishScript.directionValue = directionalValue;
-            fishBubble.GetComponent<FishBehaviour>().FishColor = RandomizeColor();
+            GameObject fish = Instantiate(fishBubble, spawnPoint, transform.rotation);
+            fish.GetComponent<FishBehaviour>().directionValue = directionalValue;
+            fish.GetComponent<FishBehaviour>().FishColor = RandomizeColor();
             yield return new WaitForSeconds(spawnRate);
         }
     }

@@ -30,9 +30,9 @@ public class CannonBehaviour : MonoBehaviour
         {
             // Reload shifts the queue before firing, so slot 0 afterwards holds what was slot 1.
             Reload();
-            Instantiate(bullet,transform.position,transform.rotation);
-            bullet.GetComponent<BulletBehaviour>().Color = ammunitionColors[0];
-            ChangeColor(ammunitionColors[0], bullet.GetComponent<SpriteRenderer>());
+            GameObject shot = Instantiate(bullet,transform.position,transform.rotation);
+            shot.GetComponent<BulletBehaviour>().Color = ammunitionColors[0];
+            ChangeColor(ammunitionColors[0], shot.GetComponent<SpriteRenderer>());
 
             PlaySound();
         }

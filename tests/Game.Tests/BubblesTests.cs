@@ -21,6 +21,7 @@ public class BubblesTests
     {
         Start.Scene(BubblesScene.Register, "bubbles");
         CannonBehaviour cannon = BubblesScene.Cannon();
+        cannon.ammunitionColors[1] = ColorType.Red;
         ColorType[] before = (ColorType[])cannon.ammunitionColors.Clone();
         ColorType carried = BulletPrefab().Color;
 
@@ -29,10 +30,11 @@ public class BubblesTests
         Assert.Equal(new[] { before[1], before[2] }, new[] { cannon.ammunitionColors[0], cannon.ammunitionColors[1] });
         for (int i = 0; i < 3; i++)
             Assert.True(Shown[cannon.ammunitionColors[i]] == Get<SpriteRenderer>(cannon, "ammunition" + (i + 1)).color);
-        Assert.Equal(cannon.ammunitionColors[0], BulletPrefab().Color);
+        Assert.Equal(carried, BulletPrefab().Color);
         Assert.True(cannon.GetComponent<AudioSource>().isPlaying);
         BulletBehaviour bullet = GameObject.Find("Bullet(Clone)").GetComponent<BulletBehaviour>();
-        Assert.Equal(carried, bullet.Color);
+        Assert.Equal(ColorType.Red, bullet.Color);
+        Assert.True(Color.red == bullet.GetComponent<SpriteRenderer>().color);
         float y = bullet.transform.position.y;
         Host.Frames(10);
         Assert.Equal(10f, bullet.GetComponent<Rigidbody2D>().linearVelocityY);
@@ -103,17 +105,19 @@ public class BubblesTests
         FishBehaviour fish = BubblesScene.NextFish(1);
         BubbleBehaviour bubble = fish.GetComponentInChildren<BubbleBehaviour>();
         BubblesScene.AwaitInLine(fish);
+        BubblesScene.Cannon().ammunitionColors[1] = ColorType.Yellow;
         int score = Scoreboard.Score;
 
         BubblesScene.Fire();
         BulletBehaviour bullet = GameObject.Find("Bullet(Clone)").GetComponent<BulletBehaviour>();
         for (int i = 0; i < 60 && bullet != null; i++) Host.Frame();
 
-        // As laid out, the first fish is red (HP 4) and the first shot yellow (1).
+        // As laid out, the first fish is green (HP 2); the shot is yellow (1).
+        Assert.Equal(ColorType.Green, fish.FishColor);
         Assert.False(bullet);
-        Assert.Equal(4 - 1, bubble.HP);
+        Assert.Equal(2 - 1, bubble.HP);
         Assert.Equal(score + 1, Scoreboard.Score);
-        Assert.True(Color.blue == bubble.GetComponent<SpriteRenderer>().color);
+        Assert.True(Color.yellow == bubble.GetComponent<SpriteRenderer>().color);
         Assert.True(Sound().bubbleHitSound.isPlaying);
         Assert.False(Sound().bubblePopSound.isPlaying);
         Assert.Equal(0f, fish.GetComponent<Rigidbody2D>().gravityScale);
@@ -127,7 +131,8 @@ public class BubblesTests
         FishBehaviour fish = BubblesScene.NextFish(1);
         BubbleBehaviour bubble = fish.GetComponentInChildren<BubbleBehaviour>();
         BubblesScene.AwaitInLine(fish);
-        BubblesScene.Cannon().ammunitionColors[1] = ColorType.Red;
+        BubblesScene.Cannon().ammunitionColors[1] = ColorType.Yellow;
+        BubblesScene.Cannon().ammunitionColors[2] = ColorType.Red;
         int score = Scoreboard.Score;
 
         BubblesScene.Fire();
@@ -136,7 +141,7 @@ public class BubblesTests
         for (int i = 0; i < 60 && bubble != null; i++) Host.Frame();
 
         Assert.False(bubble);
-        Assert.Equal(score + 1 + 3, Scoreboard.Score);
+        Assert.Equal(score + 1 + 1, Scoreboard.Score);
         Assert.True(Sound().bubblePopSound.isPlaying);
         float y = fish.transform.position.y;
         Host.Frames(50);
@@ -157,7 +162,7 @@ public class BubblesTests
         BubblesScene.AwaitCatch(fish);
 
         Assert.False(fish);
-        Assert.Equal(score + ColorIntMap.ColorToIntValue[ColorType.Red], Scoreboard.Score);
+        Assert.Equal(score + ColorIntMap.ColorToIntValue[ColorType.Green], Scoreboard.Score);
         Assert.True(Sound().fishCaughtSound.isPlaying);
         Assert.Empty(Host.errors);
     }
